@@ -25,17 +25,17 @@ namespace Example
 
 		public int MethodWithCursor (ICursor? p0) => Log ($"methodWithCursor({(p0 == null ? "null" : "cursor")})", p0?.MethodWithRT () ?? -1);
 
-		public int MethodWithParams (int p0, string? p1) => Log ($"methodWithParams({p0}, {p1 ?? "null"})", p0 * 100 + Number (p1));
+		public int MethodWithParams (int p0, string? p1) => Log ($"methodWithParams({p0}, {p1 ?? "null"})", Value (p0, p1));
 
-		public int MethodWithParams (int p0, string? p1, float p2)
-			=> Log (Invariant ($"methodWithParams({p0}, {p1 ?? "null"}, {p2})"), p0 * 100 + Number (p1) + (int) System.MathF.Round (p2 * 10));
+		public int MethodWithParams (int p0, string? p1, float p2) => Log (Invariant ($"methodWithParams({p0}, {p1 ?? "null"}, {p2})"), Value (p0, p1, p2));
 
-		public int NewMethodWithParams (int p0, string? p1) => Log ($"newMethodWithParams({p0}, {p1 ?? "null"})", -(p0 * 100 + Number (p1)));
+		public int NewMethodWithParams (int p0, string? p1) => Log ($"newMethodWithParams({p0}, {p1 ?? "null"})", -Value (p0, p1));
 
-		public int NewMethodWithParams (int p0, string? p1, float p2)
-			=> Log (Invariant ($"newMethodWithParams({p0}, {p1 ?? "null"}, {p2})"), -(p0 * 100 + Number (p1) + (int) System.MathF.Round (p2 * 10)));
+		public int NewMethodWithParams (int p0, string? p1, float p2) => Log (Invariant ($"newMethodWithParams({p0}, {p1 ?? "null"}, {p2})"), -Value (p0, p1, p2));
 
-		static int Number (string? text) => text == null ? -1 : int.Parse (text);
+		/// <summary>The number in hundreds, the text read as a number (-1 for null), the fraction in tenths.</summary>
+		static int Value (int number, string? text, float fraction = 0)
+			=> number * 100 + (text == null ? -1 : int.Parse (text)) + (int) System.MathF.Round (fraction * 10);
 
 		int Log (string call, int result)
 		{
