@@ -177,13 +177,13 @@ namespace Android.Runtime
 			return cls;
 		}
 
-		/// <summary>Clears a pending Java exception and throws it as a managed one with its text.</summary>
 		static T Checked<T> (T result)
 		{
 			ThrowPending ();
 			return result;
 		}
 
+		/// <summary>Clears a pending Java exception and throws it as a managed one with its text.</summary>
 		static void ThrowPending ()
 		{
 			var e = ((delegate* unmanaged<IntPtr, IntPtr>) Function (15)) (Env);

@@ -98,10 +98,10 @@ namespace Java.Interop
 		public JniStaticMethods StaticMethods { get; }
 
 		/// <summary>The method that a "name.signature" id names, looked up once on this class.</summary>
-		internal IntPtr MethodId (string id, bool isStatic) => methods.GetOrAdd (id, _ => {
-			int dot = id.IndexOf ('.');
-			return JNIEnv.GetMethodID (JniPeerType.PeerReference.Handle, id [..dot], id [(dot + 1)..], isStatic);
-		});
+		internal IntPtr MethodId (string id, bool isStatic) => methods.GetOrAdd (id, static (key, lookup) => {
+			int dot = key.IndexOf ('.');
+			return JNIEnv.GetMethodID (lookup.members.JniPeerType.PeerReference.Handle, key [..dot], key [(dot + 1)..], lookup.isStatic);
+		}, (members: this, isStatic));
 	}
 
 	public sealed record JniType (JniObjectReference PeerReference);
