@@ -35,7 +35,7 @@ namespace Com.Example.Javalib
 				return _members.ManagedPeerType;
 			}
 		}
-		protected MainActivity (IntPtr a, JniHandleOwnership b) : base (a, b) {}
+		protected MainActivity (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) {}
 
 		[global::Android.Runtime.RegisterAttribute (".ctor", "()V", "")]
 		public unsafe MainActivity () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
