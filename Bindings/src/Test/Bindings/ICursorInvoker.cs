@@ -66,8 +66,7 @@ namespace Test.Bindings
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
       global::Test.Bindings.ICursor? p0 = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (native_p0, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.MethodWithCursor (p0);
-      return __ret;
+      return __this.MethodWithCursor (p0);
     }
 
     public unsafe int MethodWithCursor (global::Test.Bindings.ICursor? p0)
@@ -77,8 +76,7 @@ namespace Test.Bindings
         JniArgumentValue* __args = stackalloc JniArgumentValue [1];
         // A null cursor is sent as a zero handle, which Java receives as null.
         __args [0] = new JniArgumentValue (((global::Java.Lang.Object?) p0) == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-        int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithCursor.(Ltest/bindings/Cursor;)I", this, __args);
-        return __ret;
+        return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithCursor.(Ltest/bindings/Cursor;)I", this, __args);
       } finally {
         // Without this, p0 could be collected while Java is still using its handle, leaving a
         // stale reference.
@@ -92,8 +90,7 @@ namespace Test.Bindings
       // The Java string is copied into a managed string. The local reference is not released here
       // because the caller's JNI frame owns it.
       string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.MethodWithParams (p0, p1);
-      return __ret;
+      return __this.MethodWithParams (p0, p1);
     }
 
     public unsafe int MethodWithParams (int p0, string? p1)
@@ -107,8 +104,7 @@ namespace Test.Bindings
         __args [1] = new JniArgumentValue (native_p1);
         // The signature string must match the Java overload exactly. "(ILjava/lang/String;)I" and
         // "(ILjava/lang/String;F)I" select different methods.
-        int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithParams.(ILjava/lang/String;)I", this, __args);
-        return __ret;
+        return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithParams.(ILjava/lang/String;)I", this, __args);
       } finally {
         JNIEnv.DeleteLocalRef (native_p1);
       }
@@ -118,8 +114,7 @@ namespace Test.Bindings
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
       string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.MethodWithParams (p0, p1, p2);
-      return __ret;
+      return __this.MethodWithParams (p0, p1, p2);
     }
 
     public unsafe int MethodWithParams (int p0, string? p1, float p2)
@@ -133,8 +128,7 @@ namespace Test.Bindings
         __args [1] = new JniArgumentValue (native_p1);
         __args [2] = new JniArgumentValue (p2);
         // The F suffix in the signature must stay in step with the float in __args[2].
-        int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithParams.(ILjava/lang/String;F)I", this, __args);
-        return __ret;
+        return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithParams.(ILjava/lang/String;F)I", this, __args);
       } finally {
         JNIEnv.DeleteLocalRef (native_p1);
       }
@@ -143,14 +137,12 @@ namespace Test.Bindings
     static int n_MethodWithRT (IntPtr jnienv, IntPtr native__this)
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.MethodWithRT ();
-      return __ret;
+      return __this.MethodWithRT ();
     }
 
     public unsafe int MethodWithRT ()
     {
-      int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithRT.()I", this, null);
-      return __ret;
+      return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithRT.()I", this, null);
     }
 
     static void n_NewMethod (IntPtr jnienv, IntPtr native__this)
@@ -167,8 +159,7 @@ namespace Test.Bindings
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
       string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.NewMethodWithParams (p0, p1);
-      return __ret;
+      return __this.NewMethodWithParams (p0, p1);
     }
 
     public unsafe int NewMethodWithParams (int p0, string? p1)
@@ -179,8 +170,7 @@ namespace Test.Bindings
         JniArgumentValue* __args = stackalloc JniArgumentValue [2];
         __args [0] = new JniArgumentValue (p0);
         __args [1] = new JniArgumentValue (native_p1);
-        int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("newMethodWithParams.(ILjava/lang/String;)I", this, __args);
-        return __ret;
+        return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("newMethodWithParams.(ILjava/lang/String;)I", this, __args);
       } finally {
         JNIEnv.DeleteLocalRef (native_p1);
       }
@@ -190,8 +180,7 @@ namespace Test.Bindings
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
       string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.NewMethodWithParams (p0, p1, p2);
-      return __ret;
+      return __this.NewMethodWithParams (p0, p1, p2);
     }
 
     public unsafe int NewMethodWithParams (int p0, string? p1, float p2)
@@ -203,8 +192,7 @@ namespace Test.Bindings
         __args [0] = new JniArgumentValue (p0);
         __args [1] = new JniArgumentValue (native_p1);
         __args [2] = new JniArgumentValue (p2);
-        int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("newMethodWithParams.(ILjava/lang/String;F)I", this, __args);
-        return __ret;
+        return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("newMethodWithParams.(ILjava/lang/String;F)I", this, __args);
       } finally {
         JNIEnv.DeleteLocalRef (native_p1);
       }
@@ -213,14 +201,12 @@ namespace Test.Bindings
     static int n_NewMethodWithRT (IntPtr jnienv, IntPtr native__this)
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-      int __ret = __this.NewMethodWithRT ();
-      return __ret;
+      return __this.NewMethodWithRT ();
     }
 
     public unsafe int NewMethodWithRT ()
     {
-      int __ret = _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("newMethodWithRT.()I", this, null);
-      return __ret;
+      return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("newMethodWithRT.()I", this, null);
     }
 
     /// <summary>

@@ -57,14 +57,9 @@ namespace Com.Example.Javalib
 			[global::Android.Runtime.RegisterAttribute ("GetActionSettings", "()I", "")]
 			get {
 				const string __id = "GetActionSettings.()I";
-				try {
-
-					// The id must match the registered name and the "()I" signature, which means
-					// no arguments and an int result.
-					var __rm = _members.StaticMethods.InvokeInt32Method (__id, null);
-					return __rm;
-				} finally {
-				}
+				// The id must match the registered name and the "()I" signature, which means
+				// no arguments and an int result.
+				return _members.StaticMethods.InvokeInt32Method (__id, null);
 			}
 		}
 
