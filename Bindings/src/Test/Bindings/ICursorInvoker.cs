@@ -65,7 +65,7 @@ namespace Test.Bindings
     static int n_MethodWithCursor_Ltest_bindings_Cursor_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-      global::Test.Bindings.ICursor? p0 = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (native_p0, JniHandleOwnership.DoNotTransfer)!;
+      global::Test.Bindings.ICursor? p0 = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (native_p0, JniHandleOwnership.DoNotTransfer);
       return __this.MethodWithCursor (p0);
     }
 
@@ -75,7 +75,7 @@ namespace Test.Bindings
       try {
         JniArgumentValue* __args = stackalloc JniArgumentValue [1];
         // A null cursor is sent as a zero handle, which Java receives as null.
-        __args [0] = new JniArgumentValue (((global::Java.Lang.Object?) p0) == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
+        __args [0] = new JniArgumentValue (p0 == null ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
         return _members_test_bindings_Cursor.InstanceMethods.InvokeAbstractInt32Method ("methodWithCursor.(Ltest/bindings/Cursor;)I", this, __args);
       } finally {
         // Without this, p0 could be collected while Java is still using its handle, leaving a
@@ -89,7 +89,7 @@ namespace Test.Bindings
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
       // The Java string is copied into a managed string. The local reference is not released here
       // because the caller's JNI frame owns it.
-      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
+      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
       return __this.MethodWithParams (p0, p1);
     }
 
@@ -113,7 +113,7 @@ namespace Test.Bindings
     static int n_MethodWithParams_ILjava_lang_String_F (IntPtr jnienv, IntPtr native__this, int p0, IntPtr native_p1, float p2)
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
+      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
       return __this.MethodWithParams (p0, p1, p2);
     }
 
@@ -158,7 +158,7 @@ namespace Test.Bindings
     static int n_NewMethodWithParams_ILjava_lang_String_ (IntPtr jnienv, IntPtr native__this, int p0, IntPtr native_p1)
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
+      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
       return __this.NewMethodWithParams (p0, p1);
     }
 
@@ -179,7 +179,7 @@ namespace Test.Bindings
     static int n_NewMethodWithParams_ILjava_lang_String_F (IntPtr jnienv, IntPtr native__this, int p0, IntPtr native_p1, float p2)
     {
       global::Test.Bindings.ICursor __this = global::Java.Lang.Object.GetObject<global::Test.Bindings.ICursor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer)!;
+      string? p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
       return __this.NewMethodWithParams (p0, p1, p2);
     }
 
